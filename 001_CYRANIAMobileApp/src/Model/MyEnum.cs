@@ -1,0 +1,12 @@
+namespace CYRANIA.MobileApp.Model
+{
+    /// <summary>
+    /// Three state confirmation value with None as the default.
+    /// </summary>
+    public enum MyEnum
+    {
+        None,
+        Confrimation,
+        NotConfirmation
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace CYRANIA.MobileApp.Utilities
+{
+    /// <summary>
+    /// Carries the id of a project item to event handlers.
+    /// </summary>
+    public class ProjectItemEventHandler : EventArgs
+    {
+        public int ProjectId { get; set; }
+    }
+}
