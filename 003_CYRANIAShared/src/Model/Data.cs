@@ -261,7 +261,7 @@ namespace CYRANIA.Shared.Model
     /// </summary>
     public enum Color
     {
-        Red, Green, Blue, White
+        Red, Green, Blue, White, NothingNormal, SavedWaiting, Waiting, SentWaiting
     }
 
     public class ConfigVisibilityData
