@@ -1,0 +1,36 @@
+// Stand-in for the Rg.Plugins.Popup package, which is not served here: the description of a
+// popup's scale animation, as set in XAML. No renderer plays it here.
+using Xamarin.Forms;
+
+namespace Rg.Plugins.Popup.Animations
+{
+    public enum MoveAnimationOptions
+    {
+        Center,
+        Left,
+        Right,
+        Top,
+        Bottom
+    }
+
+    public class ScaleAnimation
+    {
+        public MoveAnimationOptions PositionIn { get; set; }
+
+        public MoveAnimationOptions PositionOut { get; set; }
+
+        public double ScaleIn { get; set; }
+
+        public double ScaleOut { get; set; }
+
+        public uint DurationIn { get; set; }
+
+        public uint DurationOut { get; set; }
+
+        public Easing EasingIn { get; set; }
+
+        public Easing EasingOut { get; set; }
+
+        public bool HasBackgroundAnimation { get; set; }
+    }
+}
