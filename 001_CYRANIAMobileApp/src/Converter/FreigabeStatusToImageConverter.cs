@@ -23,13 +23,13 @@ namespace CYRANIA.MobileApp.Converter
                     switch (state)
                     {
                    
-                        case FreigabeStatus.Beantragt:
+                        case FreigabeStatus.NichtErteilt:
                             return ImageSource.FromFile("inprogress48.png");
-                        case FreigabeStatus.Genehmigt:
+                        case FreigabeStatus.Erteilt:
                             return ImageSource.FromFile("okhand48.png");
-                        case FreigabeStatus.Bestätigt:
+                        case FreigabeStatus.Gebucht:
                             return ImageSource.FromFile("checkt48px.png");
-                        case FreigabeStatus.Abgelehnt:
+                        case FreigabeStatus.Verweigert:
                             return ImageSource.FromFile("disclaimerhand48.png");
 
                         default:

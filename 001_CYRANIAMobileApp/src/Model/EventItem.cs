@@ -6,6 +6,7 @@ using System;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using Color = Xamarin.Forms.Color;
 
 namespace CYRANIA.MobileApp.Model
 {

@@ -87,7 +87,7 @@ namespace CYRANIA.MobileApp.Model
         {
             // Iterates over a snapshot because removing from the collection while enumerating it
             // would throw.
-            foreach (var x in ToList())
+            foreach (var x in this.ToList())
             {
                 Remove(x);
             }

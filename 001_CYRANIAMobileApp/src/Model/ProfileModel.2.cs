@@ -2,7 +2,7 @@ using SQLite;
 
 namespace CYRANIA.MobileApp.Model
 {
-    public class ProfileModel
+    public partial class ProfileModel
     {
         /// <summary>
         /// SQLite assigns Id on insert, so new profiles leave it at zero.

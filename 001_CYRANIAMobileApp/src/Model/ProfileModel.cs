@@ -9,6 +9,7 @@ namespace CYRANIA.MobileApp.Model
         private ProfileCollection profiles;
 
         [XmlElement(ElementName = "Profiles")]
+        [SQLite.Ignore]
         public ProfileCollection Profiles { get => this.profiles; set => this.profiles = value; }
     }
 
@@ -21,7 +22,7 @@ namespace CYRANIA.MobileApp.Model
         [XmlIgnore]
         public object[] Items;
 
-        [XmlElement("Item", typeof(CustomersModel))]
+        [XmlElement("Item", typeof(CustomerModel))]
         [XmlElement("Item", typeof(PersonalDeMobileProfiles))]
         public object[] ItemsSourc
         {

@@ -3,6 +3,7 @@ using CYRANIA.Shared.Model;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.ComponentModel;
 using System.Net.Http;
 using System.Reflection;
@@ -14,6 +15,7 @@ using CYRANIA.MobileApp.ViewModel;
 using CYRANIA.Shared.ReturnServiceError;
 using Xamarin.Forms;
 using Application = Xamarin.Forms.Application;
+using Color = Xamarin.Forms.Color;
 using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
 
 namespace CYRANIA.MobileApp.Model
@@ -239,8 +241,9 @@ namespace CYRANIA.MobileApp.Model
                     var page = new View.WorkerItemDetail
                     {
                         BindingContext = new WorkerItemDetailViewModel(
+                            stdDataId: null,
                             date: Date,
-                            isCreateNew: true,
+                            canWorkItemEdit: true,
                             navigation: Navigation)
                     };
                     // Disappearing fires on every way of leaving the page. Only a view model with
@@ -400,7 +403,7 @@ namespace CYRANIA.MobileApp.Model
         /// </summary>
         private void DeleteWorkItemsUnexpanded()
         {
-            foreach (var x in ToList())
+            foreach (var x in this.ToList())
             {
                 Remove(x);
             }

@@ -1,4 +1,3 @@
-using CYRANIA.MobileApp.Models;
 using CYRANIA.MobileApp.Utilities;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;

@@ -1,4 +1,3 @@
-using CYRANIA.MobileApp.Helper;
 using CYRANIA.MobileApp.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,4 @@
 using CYRANIA.MobileApp.Model;
-using CYRANIA.MobileApp.Shared;
 using CYRANIA.MobileApp.ViewModel;
 using CYRANIA.Shared.Model;
 using System;
@@ -7,6 +6,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Color = Xamarin.Forms.Color;
 
 namespace CYRANIA.MobileApp.View
 {

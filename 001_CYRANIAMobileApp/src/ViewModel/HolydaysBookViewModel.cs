@@ -169,16 +169,16 @@ namespace CYRANIA.MobileApp.ViewModel
 
         /// <summary>
         /// Always adds exactly three groups in a fixed order. A request whose status matches none
-        /// of the filters is left out; NotDefined counts as checked.
+        /// of the filters is left out; NichtErforderlich counts as checked.
         /// </summary>
         public void AddToCollection(List<FerienTagModel> model)
         {
             // Items that are still pending approval.
-            this.FerienFromToCollection.Add(new FerienTagGroup("In Bearbeitung", model.Where(o => o.FreigabeStatus == FreigabeStatus.Pending).ToList()));
+            this.FerienFromToCollection.Add(new FerienTagGroup("In Bearbeitung", model.Where(o => o.FreigabeStatus == FreigabeStatus.NichtErteilt).ToList()));
             // Items approved or with no status set.
-            this.FerienFromToCollection.Add(new FerienTagGroup("Überprüft", model.Where(o => o.FreigabeStatus == FreigabeStatus.Ok || o.FreigabeStatus == FreigabeStatus.NotDefined).ToList()));
+            this.FerienFromToCollection.Add(new FerienTagGroup("Überprüft", model.Where(o => o.FreigabeStatus == FreigabeStatus.Erteilt || o.FreigabeStatus == FreigabeStatus.NichtErforderlich).ToList()));
             // Items already booked.
-            this.FerienFromToCollection.Add(new FerienTagGroup("Gebucht", model.Where(o => o.FreigabeStatus == FreigabeStatus.Booked).ToList()));
+            this.FerienFromToCollection.Add(new FerienTagGroup("Gebucht", model.Where(o => o.FreigabeStatus == FreigabeStatus.Gebucht).ToList()));
         }
 
         public ObservableCollection<FerienTagGroup> FerienFromToCollection

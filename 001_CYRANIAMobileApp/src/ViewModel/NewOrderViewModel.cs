@@ -12,6 +12,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
+using Color = Xamarin.Forms.Color;
 
 namespace CYRANIA.MobileApp.ViewModel
 {

@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using CYRANIA.MobileApp.View.PopUp;
 using CYRANIA.MobileApp.Model;
 using System.Collections.ObjectModel;
 using System;
@@ -7,7 +6,6 @@ using System.Windows.Input;
 using System.Threading.Tasks;
 using System.Linq;
 using CYRANIA.MobileApp.View;
-using CYRANIA.MobileApp.Services;
 using CYRANIA.MobileApp.Utilities;
 
 namespace CYRANIA.MobileApp.ViewModel

@@ -22,7 +22,7 @@ namespace __livexaml
             {
                 // Only the first change on a listed platform takes Listener.Instance; the null
                 // check makes every later change a no-op.
-                if ((Device.RuntimePlatform == Device.Android || Device.RuntimePlatform == Device.UWP || Device.RuntimePlatform == Device.WinPhone || Device.RuntimePlatform == Device.WinRT || Device.RuntimePlatform == Device.iOS || Device.RuntimePlatform == Device.macOS || Device.RuntimePlatform == Device.GTK || Device.RuntimePlatform == Device.Tizen || Device.RuntimePlatform == Device.WPF) && _listenerInstance == null)
+                if ((Device.RuntimePlatform == Device.Android || Device.RuntimePlatform == Device.UWP || Device.RuntimePlatform == Device.iOS || Device.RuntimePlatform == Device.macOS || Device.RuntimePlatform == Device.GTK || Device.RuntimePlatform == Device.Tizen || Device.RuntimePlatform == Device.WPF) && _listenerInstance == null)
                 {
                     _listenerInstance = Listener.Instance;
                 }

@@ -1,5 +1,3 @@
-using static CYRANIA.MobileApp.Helper.StaticStrings;
-
 namespace CYRANIA.MobileApp.Model.Api
 {
     public partial class PersonalDeMobileProfiles

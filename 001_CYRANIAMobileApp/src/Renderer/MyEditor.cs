@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+
+namespace CYRANIA.MobileApp.Renderer
+{
+    /// <summary>
+    /// Empty subclass, so it can be matched by a platform renderer by type.
+    /// </summary>
+    public class MyEditor : Editor
+    {
+        public MyEditor()
+        {
+
+        }
+    }
+}
