@@ -86,7 +86,10 @@ namespace CYRANIA.MobileApp.ViewModel
                 this.IsLoading = true;
                 // The Url is set before login so that the login request goes to the chosen
                 // customer's server.
-                App.Url = this.SelectedCustomer.Url;
+                // Kept for after the awaits: a reload of the customer list (on a connectivity
+                // change) clears the picker's selection meanwhile.
+                var customer = this.SelectedCustomer;
+                App.Url = customer.Url;
 
                 var devicePersonInformation = new PerMobileInfo();
                 // The device information is collected but not sent with the login request.
@@ -108,7 +111,7 @@ namespace CYRANIA.MobileApp.ViewModel
                 {
                     if (this.RemeberProfileData)
                     {
-                        var profileModel = new ProfileModel() { Username = this.UserName, Key = this.Password, CustomerName = this.SelectedCustomer.Customer, IsLogOn = true, CustomerUrl = this.SelectedCustomer.Url, PerId = perid };
+                        var profileModel = new ProfileModel() { Username = this.UserName, Key = this.Password, CustomerName = customer.Customer, IsLogOn = true, CustomerUrl = customer.Url, PerId = perid };
                         // The stored profile holds the password in Key, so a saved profile can
                         // sign in again with no typing.
                         await App.Database.AddOrUpdateProfileModel(profileModel);
@@ -122,7 +125,7 @@ namespace CYRANIA.MobileApp.ViewModel
                     Constante.UserName = this.UserName;
                     App.PerId = perid;
                     App.Pwd = this.Password;
-                    App.Url = this.SelectedCustomer.Url;
+                    App.Url = customer.Url;
 
                     // The critical-hours check runs on a worker task, so switching the main page
                     // must go through the main thread.
