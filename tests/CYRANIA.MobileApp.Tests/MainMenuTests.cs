@@ -43,6 +43,9 @@ namespace CYRANIA.MobileApp.Tests
 
             var page = await Choose<MainMenuDokument>(session, "Dokumente");
             Assert.Equal("Dokumente", page.Title);
+            // The chosen entry is the one marked grey.
+            await session.WaitFor(() => entries.Single(e => e.Selected).Title == "Dokumente");
+            Assert.Equal(Color.FromRgb(240, 240, 240), entries.Single(e => e.Title == "Dokumente").BackgroundColor);
             Assert.Empty(session.Alerts);
         }
 
