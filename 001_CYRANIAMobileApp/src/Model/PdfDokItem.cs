@@ -22,11 +22,11 @@ namespace CYRANIA.MobileApp.Model
                 try
                 {
                     var response = await Service.GetPdfFromDoksById(App.PerId, App.Pwd, Item.PdfdokId);
-                    (var successful, var data) = await HandleResponseServiceApi(response);
+                    (var errormessage, var data) = await HandleResponseServiceApi(response);
 
                     // A failed response has already been handled by HandleResponseServiceApi, so
                     // nothing is opened.
-                    if (!successful)
+                    if (errormessage)
                         return;
 
                     var domAppPdf = await Utilites.WritePdfLocalFromByteArray((byte[]) data);

@@ -102,7 +102,7 @@ namespace CYRANIA.MobileApp.ViewModel
                     // Only the date part of LieferDate and the hour, minute and second of
                     // LieferTime are kept. For example, a date of the 5th at midnight and a time
                     // of 14:30:00 give the 5th at 14:30:00.
-                    var lieferzeit = new DateTime(LieferDate.Year, LieferDate.Month, LieferDate.Day, LieferTime.Hour, LieferTime.Minute, LieferTime.Second);
+                    var lieferzeit = new DateTime(LieferDate.Year, LieferDate.Month, LieferDate.Day, LieferTime.Hours, LieferTime.Minutes, LieferTime.Seconds);
 
                     var result = await Service.SetOrder(App.PerId, App.Pwd, new OrderData()
                     {
@@ -417,7 +417,7 @@ namespace CYRANIA.MobileApp.ViewModel
             }
         }
 
-        public DateTime LieferTime { get; set; }
+        public TimeSpan LieferTime { get; set; }
 
         public byte[] Image { get; set; }
 
