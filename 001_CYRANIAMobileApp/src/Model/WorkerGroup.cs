@@ -381,6 +381,8 @@ namespace CYRANIA.MobileApp.Model
         {
             // Sicherheitshalber wird nochmal kontrolliert, ob die doppelte Elemente nicht existiert
             DeleteWorkItemsUnexpanded();
+            // Also when "Heute" opens the day, so that the next tap closes it.
+            IsExpanded = true;
 
             // Unlike UpdateDisplayStunden, this sets only the hours text and leaves the colours
             // unchanged.
@@ -440,8 +442,8 @@ namespace CYRANIA.MobileApp.Model
         {
             double anzDayStunden = 0;
 
-            // Sums only the entries currently in the collection.
-            foreach (var item in Items)
+            // Sums all the day's entries, also those of a closed day that are not shown.
+            foreach (var item in WorkItemsLocal)
             {
                 anzDayStunden += item.DayData.Anzahl;
             }

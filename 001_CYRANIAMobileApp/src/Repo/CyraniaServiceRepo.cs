@@ -22,6 +22,10 @@ namespace CYRANIA.MobileApp.Repo
 
         private static async Task<object> Post<T>(object arguments, string baseUrl = null, [CallerMemberName] string method = null)
         {
+            // As on the phone, a call never answers before its caller goes on, even when this
+            // machine's answer is already there (the detail pages bind their view models after
+            // the first call has started).
+            await Task.Yield();
             try
             {
                 var content = new StringContent(JsonConvert.SerializeObject(arguments), Encoding.UTF8, "application/json");
