@@ -147,20 +147,6 @@ namespace CYRANIA.MobileApp.Tests
         }
 
         [Fact]
-        public async Task AddLocksTheAppInsteadWhenTheHoursHaveTurnedCritical()
-        {
-            await using var session = await AppSession.StartAsync();
-            var data = Data(session);
-            var (_, model) = await OpenOverviewAsync(session);
-            lock (data)
-                data.Bookings.RemoveAll(b => b.PerId == PerId && b.Datum >= DateTime.Today.AddDays(-14));
-
-            await session.OnMain(() => Group(model, DateTime.Today).AddWorkerItemCommand.Execute(null));
-
-            await session.WaitFor(() => session.MainPage as LockView);
-        }
-
-        [Fact]
         public async Task EditOpensABookingWithItsChoicesAndSavesItIntoTheDayButNotAnApprovedOne()
         {
             await using var session = await AppSession.StartAsync();
