@@ -608,22 +608,22 @@ namespace CYRANIA.WebApi
         {
             if (IsRefusedAbsence(booking))
             {
-                return Color.SentWaiting;
+                return Color.Red;
             }
-            return booking.Freigabe ? Color.Waiting : Color.SavedWaiting;
+            return booking.Freigabe ? Color.Green : Color.SavedWaiting;
         }
 
         private Color DayColor(int perId, DateTime day, List<Booking> bookings)
         {
             if (bookings.Any(IsRefusedAbsence))
             {
-                return Color.SentWaiting;
+                return Color.Red;
             }
             if (bookings.Count == 0)
             {
                 return day < Today && _data.IsWorkday(perId, day) ? Color.NothingNormal : Color.White;
             }
-            return bookings.All(b => b.Freigabe) ? Color.Waiting : Color.SavedWaiting;
+            return bookings.All(b => b.Freigabe) ? Color.Green : Color.SavedWaiting;
         }
 
         private static StdData ToStdData(Booking b)

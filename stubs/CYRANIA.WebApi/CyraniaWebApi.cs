@@ -109,7 +109,7 @@ namespace CYRANIA.WebApi
             {
                 var thrown = ex is TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex;
                 var error = thrown as HttpExceptionBase ?? new CommonException(thrown, context);
-                status = error.StatusCode == 0 ? StatusCodes.Status400BadRequest : (int)error.StatusCode;
+                status = (int)error.StatusCode;
                 result = error;
             }
             await WriteAsync(context, status, result);

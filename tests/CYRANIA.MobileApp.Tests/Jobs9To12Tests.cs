@@ -174,7 +174,9 @@ namespace CYRANIA.MobileApp.Tests
                 var (page, model) = await OpenAsync<MainMenuNewOrder, NewOrderViewModel>(session);
                 await session.WaitFor(() => !model.IsLoading && model.LieferOrtItemSource.Count == 4 && model.ProjekItemSource.Count == 4);
 
-                // The project comes from the search popup, filtered by its search text.
+                // The project comes from the search popup, filtered by its search text, also
+                // when the page's own filter hides it.
+                await session.OnMain(() => model.SearchProjectText = "schulhaus");
                 await session.OnMain(() => model.TabSearchProjectCommand.Execute(null));
                 var popup = await session.WaitFor(() => session.Popups.OfType<ProjectSearchPopupPage>().SingleOrDefault());
                 await session.OnMain(() =>

@@ -1,3 +1,4 @@
+using System.Collections.Specialized;
 using System.Linq;
 using System.Threading.Tasks;
 using CYRANIA.MobileApp.View;
@@ -36,6 +37,25 @@ namespace CYRANIA.MobileApp.Tests
             Assert.Equal(remember, profiles.Any(p => p.PerId == 1 && p.IsLogOn));
             Assert.Equal(remember ? 1 : 0, profiles.Count);
             Assert.Empty(session.Alerts);
+        }
+
+        [Fact]
+        public async Task AReconnectReloadsTheSavedProfilesWithoutDoublingThem()
+        {
+            await using var session = AppSession.Prepare();
+            await App.Database.AddOrUpdateProfileModel(new Model.ProfileModel { PerId = 1, Username = "mmuster", Key = "muster1", CustomerName = "Muster Bau AG", CustomerUrl = session.Url });
+            await session.StartAppAsync();
+            var model = await session.WaitFor(() => session.MainPage is Login login && login.BindingContext is LoginViewModel m && m.Profiles.Count > 0 ? m : null);
+            var added = 0;
+            await session.OnMain(() =>
+            {
+                model.Profiles.CollectionChanged += (sender, e) => added += e.Action == NotifyCollectionChangedAction.Add ? 1 : 0;
+                Connectivity.SetNetworkAccess(NetworkAccess.None);
+                Connectivity.SetNetworkAccess(NetworkAccess.Internet);
+            });
+
+            await session.WaitFor(() => added == 1);
+            Assert.Single(await session.OnMain(() => model.Profiles.ToList()));
         }
 
         [Fact]

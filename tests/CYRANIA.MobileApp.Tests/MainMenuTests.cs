@@ -3,6 +3,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using CYRANIA.MobileApp.Model;
 using CYRANIA.MobileApp.View;
+using CYRANIA.MobileApp.ViewModel;
+using CYRANIA.WebApi;
+using Microsoft.Extensions.DependencyInjection;
 using Xamarin.Forms;
 using Xunit;
 
@@ -47,6 +50,26 @@ namespace CYRANIA.MobileApp.Tests
             await session.WaitFor(() => entries.Single(e => e.Selected).Title == "Dokumente");
             Assert.Equal(Color.FromRgb(240, 240, 240), entries.Single(e => e.Title == "Dokumente").BackgroundColor);
             Assert.Empty(session.Alerts);
+        }
+
+        [Fact]
+        public async Task PagesWhoseLoadTheServerRefusesShowTheErrorAndStopLoading()
+        {
+            await using var session = await AppSession.StartAsync();
+            await session.LoginAsync("mmuster", "muster1");
+            var overview = await session.WaitFor(() => session.DetailTop is MainMenuWorkerInputs { BindingContext: WorkerInputsViewModel { IsLoading: false } } page ? page : null);
+            var data = session.WebApi.Services.GetRequiredService<CyraniaData>();
+            lock (data)
+                data.File.Personen.Single(p => p.PerId == 1).Password = "anderswo";
+
+            var events = await Choose<MainMenuEventsBook>(session, "Anlässe");
+            await session.WaitFor(() => !((MainMenuEventsBookViewModel)events.BindingContext).IsLoading);
+            var holidays = await Choose<MainMenuHolydaysBook>(session, "Ferieneingabe");
+            await session.WaitFor(() => !((HolydaysBookViewModel)holidays.BindingContext).IsLoading);
+            var hours = await Choose<MainMenuWorkerInputs>(session, "Stundenübersicht");
+            Assert.NotSame(overview, hours);
+            await session.WaitFor(() => !((WorkerInputsViewModel)hours.BindingContext).IsLoading);
+            Assert.Equal(("Validation Fehler", "Password:Benutzername / Passwort falsch"), session.Alerts.Distinct().Single());
         }
 
         [Fact]

@@ -137,8 +137,9 @@ namespace CYRANIA.MobileApp.Tests
             Assert.Equal((date, 300, 310, 11, 21, 31, 41, 2.0, 100), (saved.Datum, saved.ProjektId, saved.ProjektstruktId, saved.ProjektabschnittId, saved.ArbeitsartId, saved.ProjektArtikelId, saved.ArtikelIdMobilie, saved.AnzahlStd, saved.Bemerkung.Length));
             await session.OnMain(() =>
             {
+                // The closed day opens with all its bookings, the new one among them.
                 var item = day.Single(i => i.DayData.StdId == saved.StdId);
-                Assert.Contains(item, day.WorkItemsLocal);
+                Assert.Equal(day.WorkItemsLocal, day.ToList());
                 Assert.Equal("4713 Sanierung Altstadthaus", item.ProjektNrProjektname);
                 Assert.Equal("Fassade - Ausführung", item.TeilProjektAbschnitt);
                 Assert.Equal("10", day.Stunden);
@@ -249,6 +250,16 @@ namespace CYRANIA.MobileApp.Tests
             await session.WaitFor(() => session.Popups.Count == 0);
             Assert.Equal(300, await session.OnMain(() => vm.ProjekteSelectedItem.ProjektId));
             Assert.Same(detail, await session.OnMain(() => session.DetailTop));
+        }
+
+        [Fact]
+        public void BookingsWaitingForApprovalShowTheColourOfASavedOne()
+        {
+            foreach (var state in new[] { CYRANIA.Shared.Model.Color.SavedWaiting, CYRANIA.Shared.Model.Color.Waiting, CYRANIA.Shared.Model.Color.SentWaiting })
+            {
+                ColorGenerator.GenerateColor(out var background, out var text, state);
+                Assert.Equal((ColorGenerator.EnterColor, Xamarin.Forms.Color.Black), (background, text));
+            }
         }
 
         private static CyraniaData Data(AppSession session)

@@ -35,7 +35,7 @@ namespace CYRANIA.MobileApp.Model
                     // The page is only shown when the main page is a MasterDetailPage.
                     if (Application.Current.MainPage is MasterDetailPage masterDetail)
                     {
-                        masterDetail.Detail.Navigation.PushAsync(page);
+                        await masterDetail.Detail.Navigation.PushAsync(page);
                     }
                 }
                 catch (Exception e)

@@ -22,8 +22,8 @@ namespace CYRANIA.MobileApp.Model
         [XmlIgnore]
         public object[] Items;
 
-        [XmlElement("Item", typeof(CustomerModel))]
-        [XmlElement("Item", typeof(PersonalDeMobileProfiles))]
+        [XmlElement(typeof(CustomerModel))]
+        [XmlElement(typeof(PersonalDeMobileProfiles))]
         public object[] ItemsSourc
         {
             get { return Items; }

@@ -215,8 +215,8 @@ namespace CYRANIA.MobileApp.Model
                     if (error)
                         return;
 
-                    // Any exception here, including a failed cast of response, ends in the empty
-                    // catch, and the command then does nothing.
+                    // Any exception here, including a failed cast of response, ends in the catch,
+                    // which shows it.
                     if ((bool)response)
                     {
                         // The page swap is marshalled to the main thread.
@@ -268,16 +268,17 @@ namespace CYRANIA.MobileApp.Model
                         }, Color.FromRgb(239, 239, 239), vm.SelectedDate, this, vm.StdData.Mittag, Navigation);
 
                         // Also stored in WorkItemsLocal, so a later collapse and expand keeps the
-                        // new entry.
+                        // new entry. The day opens with all its entries, also when it was closed.
                         WorkItemsLocal.Add(workerItem);
-                        Add(workerItem);
+                        AddWorkItemsExpanded();
                         UpdateDisplayStunden();
                     };
 
                     (Application.Current.MainPage as MasterDetailPage)?.Detail.Navigation.PushAsync(page);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    await Application.Current.MainPage.DisplayAlert("Fehler", e.Message, null, "OK");
                 }
             });
         }
@@ -530,9 +531,10 @@ namespace CYRANIA.MobileApp.Model
             }, Color.FromRgb(239, 239, 239), vm.SelectedDate, this, vm.StdData.Mittag, Navigation);
 
 
-            // Both lists are updated, and the total and colour are then recomputed.
+            // The entry is stored and the day opens with all its entries; the total and colour
+            // are then recomputed.
             WorkItemsLocal.Add(workerItem);
-            Add(workerItem);
+            AddWorkItemsExpanded();
             UpdateDisplayStunden();
         }
         #endregion

@@ -34,6 +34,8 @@ namespace CYRANIA.MobileApp.Utilities
                         }
 
                     case Shared.Model.Color.SavedWaiting:
+                    case Shared.Model.Color.Waiting:
+                    case Shared.Model.Color.SentWaiting:
                         {
 
                             backgroundcolor = EnterColor;
@@ -41,16 +43,15 @@ namespace CYRANIA.MobileApp.Utilities
                             break;
                         }
 
-                    // Waiting takes the approved green, and SentWaiting below takes the declined
-                    // red.
-                    case Shared.Model.Color.Waiting:
+                    // Green takes the approved green, and Red below takes the declined red.
+                    case Shared.Model.Color.Green:
                         {
                             backgroundcolor = ApprovedColor;
                             textColor = Color.White;
                             break;
                         }
 
-                    case Shared.Model.Color.SentWaiting:
+                    case Shared.Model.Color.Red:
                         {
 
                             backgroundcolor = DeclindeColor;

@@ -35,11 +35,11 @@ namespace CYRANIA.MobileApp.ViewModel
 
         private async void ExecuteBookHolydaysCommand()
         {
-            // The alert does not stop the booking; the request is still sent after it is
-            // dismissed.
+            // The alert stops the booking; no request is sent.
             if (!this._canFerienBook)
             {
                 await Application.Current.MainPage.DisplayAlert("Konfigurations Problem", this.CanFerienNotBookMessage(), null, "OK");
+                return;
             }
 
             this.IsLoading = true;
@@ -81,6 +81,7 @@ namespace CYRANIA.MobileApp.ViewModel
             }
             catch (Exception ex)
             {
+                this.IsLoading = false;
                 Device.BeginInvokeOnMainThread(() => { Application.Current.MainPage.DisplayAlert("Fehler", ex.Message, null, "OK"); });
             }
         }
@@ -120,7 +121,8 @@ namespace CYRANIA.MobileApp.ViewModel
                 var resultCanFerienBook = await this.HandleResponseServiceApi(responseCanFerienBook);
                 if (resultCanFerienBook.Item1)
                 {
-                    // If the booking check fails, the method returns with IsLoading still true.
+                    // If the booking check fails, the method returns and loading ends.
+                    this.IsLoading = false;
                     return;
                 }
 
@@ -151,7 +153,8 @@ namespace CYRANIA.MobileApp.ViewModel
                     var model = result.Item2 as List<FerienTagModel>;
                     if (model == null)
                     {
-                        // A reply that is not a list also returns here, leaving IsLoading true.
+                        // A reply that is not a list also returns here, and loading ends.
+                        this.IsLoading = false;
                         return;
                     }
 

@@ -193,8 +193,8 @@ namespace CYRANIA.MobileApp.ViewModel
             else
             {
                 this.IsNoConnection = false;
-                // On reconnect the customers are loaded again. No profile is passed, and the saved
-                // profiles are added once more to the existing list.
+                // On reconnect the customers and the saved profiles are loaded again. No profile
+                // is passed.
                 this.StartAppAsync();
             }
         }
@@ -232,8 +232,8 @@ namespace CYRANIA.MobileApp.ViewModel
                 try
                 {
                     var profiles = await App.Database.GetAll();
-                    // Profiles are appended without clearing, so each call adds the same entries
-                    // again.
+                    // Cleared first, so a reload on reconnect does not add the same entries again.
+                    this.Profiles.Clear();
                     foreach (var pers in profiles)
                     {
                         this.Profiles.Add(pers);

@@ -76,8 +76,8 @@ namespace CYRANIA.MobileApp.ViewModel
                     return;
                 }
 
-                // pdfDok starts empty, so the first item always opens a new group, unless its type
-                // is also empty.
+                // pdfDok starts empty and list null, so the first item always opens a new group,
+                // also when its type is empty.
                 var pdfDok = "";
                 PdfDokGroup item = null;
                 List<PdfDokItem> list = null;
@@ -87,7 +87,7 @@ namespace CYRANIA.MobileApp.ViewModel
                 // one B group with two items.
                 foreach (var o in vPdfDoks.OrderBy(o => o.PdfdokType))
                 {
-                    if (o.PdfdokType != pdfDok)
+                    if (o.PdfdokType != pdfDok || list == null)
                     {
                         if (list != null)
                         {

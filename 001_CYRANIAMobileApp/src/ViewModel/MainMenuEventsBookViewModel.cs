@@ -36,15 +36,17 @@ namespace CYRANIA.MobileApp.ViewModel
 
                 var response = await Service.GetEventsDataViews(App.PerId, App.Pwd);
                 var result = await this.HandleResponseServiceApi(response);
-                // On an error or a missing list the method returns with IsLoading still true.
+                // On an error or a missing list the method returns and loading ends.
                 if (result.Item1)
                 {
+                    this.IsLoading = false;
                     return;
                 }
 
                 var eventsDataViews = result.Item2 as List<EventsDataView>;
                 if (eventsDataViews == null)
                 {
+                    this.IsLoading = false;
                     return;
                 }
 
@@ -58,7 +60,7 @@ namespace CYRANIA.MobileApp.ViewModel
             }
             catch (Exception ex)
             {
-                // IsLoading is not cleared after an exception.
+                this.IsLoading = false;
                 await Application.Current.MainPage.DisplayAlert("Fehler", ex.Message, null, "OK");
             }
         }

@@ -105,8 +105,8 @@ namespace CYRANIA.MobileApp.ViewModel
             var navigationStack = Application.Current.MainPage.Navigation.NavigationStack;
 
             // ToList copies the stack first, because RemovePage changes the collection while the
-            // loop runs.
-            foreach (var view in navigationStack.ToList())
+            // loop runs. The root page cannot be removed, so it is skipped.
+            foreach (var view in navigationStack.Skip(1).ToList())
             {
                 Application.Current.MainPage.Navigation.RemovePage(view);
             }

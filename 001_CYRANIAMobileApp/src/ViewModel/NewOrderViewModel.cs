@@ -173,10 +173,9 @@ namespace CYRANIA.MobileApp.ViewModel
        private void PassViewModel_WantedProjectItem(object sender, EventArgs e)
         {
             ProjectItemEventHandler eventObject = (ProjectItemEventHandler)e;
-            // First throws if no item in ProjekItemSource has the chosen id. The popup searches
-            // ProjektDatas, but this list only holds whatever the current SearchProjectText filter
-            // lets through.
-            ProjektSelected = ProjekItemSource.First(x => x.ProjektId == eventObject.ProjectId);
+            // The popup searches ProjektDatas, so the pick is looked up there and not in
+            // ProjekItemSource, which only holds what the SearchProjectText filter lets through.
+            ProjektSelected = ProjektDatas.First(x => x.ProjektId == eventObject.ProjectId);
         }
 
         #endregion
@@ -253,9 +252,9 @@ namespace CYRANIA.MobileApp.ViewModel
         {
             using (var memoryStream = new MemoryStream())
             {
-                // The whole photo is copied into memory. The stream returned by GetStream is not
-                // disposed here.
-                file.GetStream().CopyTo(memoryStream);
+                // The whole photo is copied into memory, and the photo's stream is closed.
+                using (var photoStream = file.GetStream())
+                    photoStream.CopyTo(memoryStream);
                 return memoryStream.ToArray();
             }
         }
@@ -297,9 +296,10 @@ namespace CYRANIA.MobileApp.ViewModel
                 // earlier in this method.
                 LieferDate = System.DateTime.Today.AddDays(1);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 IsLoading = false;
+                await Application.Current.MainPage.DisplayAlert("Fehler", ex.Message, "OK");
             }
         }
 
@@ -333,7 +333,7 @@ namespace CYRANIA.MobileApp.ViewModel
 
                 OnPropertyChanged("ProjektSelected");
                 // This runs async void and is not awaited. The setter returns before the
-                // sub-projects arrive, and any error is swallowed inside that method.
+                // sub-projects arrive, and any error is shown inside that method.
                 SetProjektStrukturenAsync(value.ProjektId);
             }
         }
@@ -374,8 +374,9 @@ namespace CYRANIA.MobileApp.ViewModel
                     x?.ForEach(item => ProjektstrukturItemSource.Add(item));
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await Application.Current.MainPage.DisplayAlert("Fehler", ex.Message, "OK");
             }       
         }
 

@@ -88,8 +88,8 @@ namespace CYRANIA.MobileApp.ViewModel
                         var res = await Service.GetWeekData(App.PerId, App.Pwd, DateTime.Today.AddDays(currentDateIndexBack));
                         (var isError, var obj) = await HandleResponseServiceApi(res);
                         // An error response ends the load here. The weeks fetched so far stay in
-                        // the list, and IsLoading remains true.
-                        if (isError) return;
+                        // the list, and IsLoading is cleared below.
+                        if (isError) break;
                         var data = obj as System.Collections.Generic.List<Shared.Model.WeekData>;
                         AddWorkerModel(data, DateTime.Today.AddDays(currentDateIndexBack), out WorkerModel workerModel);
                         // Inserting each earlier week at the front keeps the list in date order,
@@ -101,7 +101,7 @@ namespace CYRANIA.MobileApp.ViewModel
                     {
                         var res = await Service.GetWeekData(App.PerId, App.Pwd, DateTime.Today.AddDays(currentDateIndexIndexFor));
                         (var isError, var obj) = await HandleResponseServiceApi(res);
-                        if (isError) return;
+                        if (isError) break;
                         var data = obj as System.Collections.Generic.List<Shared.Model.WeekData>;
                         AddWorkerModel(data, DateTime.Today.AddDays(currentDateIndexIndexFor), out WorkerModel workerModel);
                         WorkerModelItemSource.Add(workerModel);
@@ -109,7 +109,7 @@ namespace CYRANIA.MobileApp.ViewModel
                     }
                 }
 
-                // IsLoading is cleared only when all fifteen weeks have loaded.
+                // IsLoading is cleared when all fifteen weeks have loaded or a week failed.
                 IsLoading = false;
                 await Task.Delay(200);
             }
@@ -118,6 +118,7 @@ namespace CYRANIA.MobileApp.ViewModel
             {
                 // Any exception thrown while loading is shown here, because an async void method
                 // cannot pass it back to the constructor.
+                IsLoading = false;
                 await App.Current.MainPage.DisplayAlert("Problem", ex.Message, null, "OK");
             }
         }

@@ -142,9 +142,9 @@ namespace CYRANIA.Shared.ReturnServiceError
         }
 
         /// <summary>
-        /// Has no setter and is never assigned, so it is always the enum's zero value.
+        /// Reported as 400, like a validation error.
         /// </summary>
-        public override HttpStatusCode StatusCode { get; }
+        public override HttpStatusCode StatusCode => HttpStatusCode.BadRequest;
     }
 
     /// <summary>
