@@ -1,4 +1,4 @@
-// Stand-in for the Android head (002_CYRANIAMobileAppDroid), which cannot be built here: starts
+// Stand-in for the Android head (CYRANIA.MobileApp.Droid), which cannot be built here: starts
 // Xamarin.Forms on this machine without a screen and runs the app, as the head's activity does.
 // Alerts are answered with their accept button.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the Android head (002_CYRANIAMobileAppDroid), which cannot be built here: the
+// Stand-in for the Android head (CYRANIA.MobileApp.Droid), which cannot be built here: the
 // device services that the app asks DependencyService for.
 using System;
 using System.Runtime.InteropServices;

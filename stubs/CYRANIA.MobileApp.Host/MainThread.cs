@@ -1,4 +1,4 @@
-// Stand-in for the Android head (002_CYRANIAMobileAppDroid), which cannot be built here: the UI
+// Stand-in for the Android head (CYRANIA.MobileApp.Droid), which cannot be built here: the UI
 // thread of the running app. One thread runs the queued actions in order; like Android's UI
 // thread it has a SynchronizationContext that posts to the same queue, so the app's awaits
 // resume on it. Stopping it is like ending the app's process: what is still queued or posted

@@ -1,4 +1,4 @@
-// Stand-in for the Android head (002_CYRANIAMobileAppDroid), which cannot be built here: the
+// Stand-in for the Android head (CYRANIA.MobileApp.Droid), which cannot be built here: the
 // platform services that Xamarin.Forms' Android platform gives it, for a phone without a screen.
 using System;
 using System.IO;

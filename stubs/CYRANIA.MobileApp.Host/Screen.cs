@@ -1,4 +1,4 @@
-// Stand-in for the Android head (002_CYRANIAMobileAppDroid), which cannot be built here: what its
+// Stand-in for the Android head (CYRANIA.MobileApp.Droid), which cannot be built here: what its
 // renderers do with the pages. Each page that is shown (main page, flyout and detail, the top of
 // a navigation stack, the current tab, popups) is platform-enabled, and gets Appearing when it
 // is shown and Disappearing when it is no longer shown. Nothing is drawn.

@@ -1,5 +1,5 @@
 // Stand-in for the CYRANIA web API, which cannot be had here.
-// ICyraniaDataStore in memory: every call works on the data loaded at start; rule breaks throw the 003 error types.
+// ICyraniaDataStore in memory: every call works on the data loaded at start; rule breaks throw the CYRANIA.Shared error types.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
