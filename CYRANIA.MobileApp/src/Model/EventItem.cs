@@ -20,11 +20,11 @@ namespace CYRANIA.MobileApp.Model
         /// Besides the visuals, Confrimation and NotConfirmation also write EventIsRegister back to
         /// the shared EventsDataView. None leaves it untouched.
         /// </summary>
-        public  void SetOptions(MyEnum opt)
+        public  void SetOptions(ConfirmationOption opt)
         {
             switch (opt)
             {
-                case MyEnum.None:
+                case ConfirmationOption.None:
                     BackGroundEventItem = Color.LightGray;
                     ImageSource = ImageSource.FromResource(
                         "CYRANIA.MobileApp.Icons.icons8addFavorite96.png",
@@ -32,7 +32,7 @@ namespace CYRANIA.MobileApp.Model
                     InfoTextColor = Color.White;
                     InfoBackGroundColor = Color.LightGray;
                     break;
-                case MyEnum.Confrimation:
+                case ConfirmationOption.Confrimation:
                     BackGroundEventItem = Color.White;
                     ImageSource = ImageSource.FromResource(
                         "CYRANIA.MobileApp.Icons.icons8lol96.png",
@@ -41,7 +41,7 @@ namespace CYRANIA.MobileApp.Model
                     InfoTextColor = Color.LightGray;
                     InfoBackGroundColor = Color.White;
                     break;
-                case MyEnum.NotConfirmation:
+                case ConfirmationOption.NotConfirmation:
                     BackGroundEventItem = Color.White;
                     ImageSource = ImageSource.FromResource(
                         "CYRANIA.MobileApp.Icons.icons8traurig96.png",
@@ -65,18 +65,18 @@ namespace CYRANIA.MobileApp.Model
             // and gets the grey "None" look.
             if (evetEventsDataView.EventIsRegister == null)
             {
-                SetOptions(MyEnum.None);
+                SetOptions(ConfirmationOption.None);
             }
             else
             {
                 if (evetEventsDataView.EventIsRegister == true)
                 {
-                    SetOptions(MyEnum.Confrimation);
+                    SetOptions(ConfirmationOption.Confrimation);
                    
                 }
                 else
                 {
-                    SetOptions(MyEnum.NotConfirmation);
+                    SetOptions(ConfirmationOption.NotConfirmation);
                 }
             }
 
@@ -145,8 +145,8 @@ namespace CYRANIA.MobileApp.Model
                             // This also updates EventsDataView.EventIsRegister through SetOptions,
                             // so a later deadline check sees the new answer.
                             SetOptions(viewModel.IsConfirmationYes
-                                ? MyEnum.Confrimation
-                                : MyEnum.NotConfirmation);
+                                ? ConfirmationOption.Confrimation
+                                : ConfirmationOption.NotConfirmation);
                         }
 
                         EventsDataView.EventPerComment = viewModel.Comment;

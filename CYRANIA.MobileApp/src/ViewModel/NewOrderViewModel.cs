@@ -172,7 +172,7 @@ namespace CYRANIA.MobileApp.ViewModel
         #region Methods
        private void PassViewModel_WantedProjectItem(object sender, EventArgs e)
         {
-            ProjectItemEventHandler eventObject = (ProjectItemEventHandler)e;
+            ProjectItemEventArgs eventObject = (ProjectItemEventArgs)e;
             // The popup searches ProjektDatas, so the pick is looked up there and not in
             // ProjekItemSource, which only holds what the SearchProjectText filter lets through.
             ProjektSelected = ProjektDatas.First(x => x.ProjektId == eventObject.ProjectId);

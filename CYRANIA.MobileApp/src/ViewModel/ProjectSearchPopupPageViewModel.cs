@@ -19,7 +19,7 @@ namespace CYRANIA.MobileApp.ViewModel
         private ProjektData _projectDataSelectedItem;
         public event EventHandler WantedProjectItem;
 
-        public void OnWantedProjectItem(ProjectItemEventHandler projectItem)
+        public void OnWantedProjectItem(ProjectItemEventArgs projectItem)
         {
             WantedProjectItem?.Invoke(this, projectItem);
         }
@@ -68,7 +68,7 @@ namespace CYRANIA.MobileApp.ViewModel
                 // The event is raised before the popup is closed, so subscribers run while the
                 // popup is still showing. Only the project id is passed on, and the subscriber has
                 // to find the item itself.
-                OnWantedProjectItem(new ProjectItemEventHandler { ProjectId = value.ProjektId } );
+                OnWantedProjectItem(new ProjectItemEventArgs { ProjectId = value.ProjektId } );
                 _navigation.PopPopupAsync();
             }
         }

@@ -186,7 +186,7 @@ namespace CYRANIA.MobileApp.ViewModel
         private void PassViewModel_WantedProjectItem(object sender, EventArgs e)
         {
             // hier führe ich den ausgewählten Projekt zurück in das ProjektSelectedItem damit er abgeschickt wird.
-            ProjectItemEventHandler eventObject = (ProjectItemEventHandler) (object) e;
+            ProjectItemEventArgs eventObject = (ProjectItemEventArgs) (object) e;
             ProjekteSelectedItem = ProjektDatas.First(x => x.ProjektId == eventObject.ProjectId);
 
         }

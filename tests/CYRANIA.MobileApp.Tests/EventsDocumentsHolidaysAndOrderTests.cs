@@ -21,7 +21,7 @@ namespace CYRANIA.MobileApp.Tests
     /// Jobs 9 to 12: events, documents, holidays and the new order (Rüstliste), each opened from
     /// the main menu after the login, against the web API stand-in.
     /// </summary>
-    public class Jobs9To12Tests
+    public class EventsDocumentsHolidaysAndOrderTests
     {
         /// <summary>
         /// Logs on and picks the menu entry that opens TPage, as a tap in the side menu does.

@@ -4,7 +4,7 @@ using System.Net.Http;
 
 namespace CYRANIA.MobileApp.Utilities
 {
-    public static class Box
+    public static class StreamExtensions
     {
         /// <summary>
         /// Rewinds to the start and reads until Length bytes are copied, so the stream must be

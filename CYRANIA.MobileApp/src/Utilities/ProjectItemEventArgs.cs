@@ -5,7 +5,7 @@ namespace CYRANIA.MobileApp.Utilities
     /// <summary>
     /// Carries the id of a project item to event handlers.
     /// </summary>
-    public class ProjectItemEventHandler : EventArgs
+    public class ProjectItemEventArgs : EventArgs
     {
         public int ProjectId { get; set; }
     }

@@ -3,7 +3,7 @@ namespace CYRANIA.MobileApp.Model
     /// <summary>
     /// Three state confirmation value with None as the default.
     /// </summary>
-    public enum MyEnum
+    public enum ConfirmationOption
     {
         None,
         Confrimation,
