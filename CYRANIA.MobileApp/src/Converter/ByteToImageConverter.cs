@@ -17,10 +17,10 @@ namespace CYRANIA.MobileApp.Converter
             {
                 if (value is byte)
                 {
-                    byte byteChallenge = (byte)value;
+                    byte status = (byte)value;
                     // Codes 0 and 2 show no image, 1 and 3 show a hand image, and every other
                     // value shows the not-found image.
-                    switch (byteChallenge)
+                    switch (status)
                     {
                         case 0:
                             return null;

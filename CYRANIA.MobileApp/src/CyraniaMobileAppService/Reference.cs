@@ -799,7 +799,7 @@ namespace CyraniaMobileAppService {
         
         private byte[] EventPdfField;
 
-        private byte[] EventPdfAdditionField;
+        private byte[] EventPdfAdditiveField;
 
         private string EventPerCommentField;
 
@@ -880,10 +880,10 @@ namespace CyraniaMobileAppService {
         [System.Runtime.Serialization.DataMemberAttribute()]
         public byte[] EventPdfAdditive {
             get {
-                return this.EventPdfAdditionField;
+                return this.EventPdfAdditiveField;
             }
             set {
-                this.EventPdfAdditionField = value;
+                this.EventPdfAdditiveField = value;
             }
         }
 

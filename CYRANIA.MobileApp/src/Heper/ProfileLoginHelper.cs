@@ -73,9 +73,9 @@ namespace CYRANIA.MobileApp.Heper
                 App.Pwd = _profileModel.Key;
                 App.Url = _profileModel.CustomerUrl;
                 var response = await Service.GetLogin(_profileModel.Username, _profileModel.Key,App.Version);
-                var checkIsSuccess = await HandleResponseServiceApi(response);
+                var loginResult = await HandleResponseServiceApi(response);
                 // On login failure the login page opens prefilled with the saved profile.
-                if (checkIsSuccess.Item1)
+                if (loginResult.Item1)
                 {
                     Device.BeginInvokeOnMainThread(() =>
                     {
@@ -83,7 +83,7 @@ namespace CYRANIA.MobileApp.Heper
                     });
                     return;
                 }
-                App.PerId = (int)checkIsSuccess.Item2;
+                App.PerId = (int)loginResult.Item2;
                 var perMobileInfo = new PerMobileInfo()
                 {
                     DeviceVersion = DependencyService.Get<Interfaces.ICurrentDeviceInfo>().GetDeviceInfo(),

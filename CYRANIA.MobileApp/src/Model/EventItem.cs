@@ -54,22 +54,22 @@ namespace CYRANIA.MobileApp.Model
                     return;
             }
         }
-        public EventItem(EventsDataView evetEventsDataView)
+        public EventItem(EventsDataView eventsDataView)
         {
             ImageSourcePdf = ImageSource.FromResource(
                 "CYRANIA.MobileApp.Icons.icons8pdffilled50.png",
                 typeof(App));
-            EventsDataView = evetEventsDataView;
+            EventsDataView = eventsDataView;
 
             // The null check must come first, because null means the member has not answered yet
             // and gets the grey "None" look.
-            if (evetEventsDataView.EventIsRegister == null)
+            if (eventsDataView.EventIsRegister == null)
             {
                 SetOptions(ConfirmationOption.None);
             }
             else
             {
-                if (evetEventsDataView.EventIsRegister == true)
+                if (eventsDataView.EventIsRegister == true)
                 {
                     SetOptions(ConfirmationOption.Confrimation);
                    
@@ -82,7 +82,7 @@ namespace CYRANIA.MobileApp.Model
 
             // The flag is set only here at construction, so it won't follow later changes to the
             // PDF fields.
-            IsPdfAvailable = (evetEventsDataView.EventPdf != null) || (evetEventsDataView.EventPdfAdditive != null);
+            IsPdfAvailable = (eventsDataView.EventPdf != null) || (eventsDataView.EventPdfAdditive != null);
 
             OpenEventInfoCommand = new Command(async () =>
             {
@@ -173,7 +173,7 @@ namespace CYRANIA.MobileApp.Model
                         // Reads the PDF from the constructor argument rather than the
                         // EventsDataView property. These are the same object unless EventsDataView
                         // is reassigned.
-                        var webView = await Utilites.WritePdfLocalFromByteArray(evetEventsDataView.EventPdf);
+                        var webView = await Utilites.WritePdfLocalFromByteArray(eventsDataView.EventPdf);
 
                         var contentPage = new ContentPage
                         {

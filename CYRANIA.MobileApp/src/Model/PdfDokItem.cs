@@ -22,15 +22,15 @@ namespace CYRANIA.MobileApp.Model
                 try
                 {
                     var response = await Service.GetPdfFromDoksById(App.PerId, App.Pwd, Item.PdfdokId);
-                    (var errormessage, var data) = await HandleResponseServiceApi(response);
+                    (var isError, var data) = await HandleResponseServiceApi(response);
 
                     // A failed response has already been handled by HandleResponseServiceApi, so
                     // nothing is opened.
-                    if (errormessage)
+                    if (isError)
                         return;
 
-                    var domAppPdf = await Utilites.WritePdfLocalFromByteArray((byte[]) data);
-                    var page = new ContentPage() { Content = domAppPdf };
+                    var webView = await Utilites.WritePdfLocalFromByteArray((byte[]) data);
+                    var page = new ContentPage() { Content = webView };
 
                     // The page is only shown when the main page is a MasterDetailPage.
                     if (Application.Current.MainPage is MasterDetailPage masterDetail)

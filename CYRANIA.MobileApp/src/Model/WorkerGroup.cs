@@ -228,9 +228,9 @@ namespace CYRANIA.MobileApp.Model
                         return;
                     }
 
-                    if (Application.Current.MainPage is View.MainMenu eventPage)
+                    if (Application.Current.MainPage is View.MainMenu menu)
                     {
-                        if (await eventPage.CheckIsEventCriticalAsync())
+                        if (await menu.CheckIsEventCriticalAsync())
                             return;
                     }
 
@@ -325,7 +325,7 @@ namespace CYRANIA.MobileApp.Model
         {
 
                 // Null means a service error was already shown. Nothing is loaded then.
-                var observableCol = await GetSomethingAsync();
+                var observableCol = await GetDayDataAsync();
                 if (observableCol == null)
                     return;
                 foreach (var item in observableCol)
@@ -356,7 +356,7 @@ namespace CYRANIA.MobileApp.Model
         ///  Hole aus dem Service die Daten, z.Bsp. DayData usw,  die für PdfDokSignView nötig sind. 
         /// </summary>
         /// <returns>Auflistung von Arbeitsarten an dem aktuellen Datum</returns>
-        private async Task<ObservableCollection<DayData>> GetSomethingAsync()
+        private async Task<ObservableCollection<DayData>> GetDayDataAsync()
         {
             // Uses the Date property, not the datum passed to StartInitWorkItems.
             var (error, response) = await HandleResponseServiceApi(await Service.GetDayData(App.PerId, App.Pwd, Date));

@@ -120,12 +120,12 @@ namespace CYRANIA.MobileApp.Model
                         return;
                     if (!await Application.Current.MainPage.DisplayAlert("Frage", "Möchten Sie wirklich löschen?", "Ja", "Nein")) return;
                     var response = await Service.DeleteStd(App.PerId, App.Pwd, DayData.StdId);
-                    var checkIsSuccess = await HandleResponseServiceApi(response);
+                    var deleteResult = await HandleResponseServiceApi(response);
                     // Item1 signals a failure already handled by the response handler, so nothing
                     // local changes.
-                    if (checkIsSuccess.Item1)
+                    if (deleteResult.Item1)
                         return;
-                    if (checkIsSuccess.Item2 is true)
+                    if (deleteResult.Item2 is true)
                         Parent.DeleteItemPerId(DayData.StdId);
                 }
                 catch(Exception ex)

@@ -69,7 +69,7 @@ namespace CYRANIA.MobileApp.View
                     await viewModel.Service.IsEventControllingHoursCritical(App.PerId, App.Pwd), null);
                 // A service error counts as not critical, so the caller opens the overview page
                 // normally.
-                if (responsevalues.errormessage)
+                if (responsevalues.isError)
                     return false;
                 if (!(bool)responsevalues.value)
                     return false;
@@ -80,15 +80,15 @@ namespace CYRANIA.MobileApp.View
                 {
                     // The first non-menu item stops the scan, so a later overview entry would not
                     // be selected; items before entry 1 are all deselected.
-                    if (!(item is MainMenuMenuItem MainMenuMenuItem))
+                    if (!(item is MainMenuMenuItem menuItem))
                         break;
 
-                    MainMenuMenuItem.Selected = false;
+                    menuItem.Selected = false;
 
-                    if (MainMenuMenuItem.Id == 1)
+                    if (menuItem.Id == 1)
                     {
                         MasterPage.ListView.SelectedItem = item;
-                        MainMenuMenuItem.Selected = true;
+                        menuItem.Selected = true;
                         break;
                     }
                 }
@@ -115,7 +115,7 @@ namespace CYRANIA.MobileApp.View
                 //überprüfung, ob die Per noch am Arbeiten ist.
                 var per = await viewModel.HandleResponseServiceApi(
                     await viewModel.Service.IsPerControllingHoursCritical(App.PerId, App.Pwd), null);
-                if (per.errormessage)
+                if (per.isError)
                     return;
                 // A critical result replaces the whole app page with the lock screen, so the
                 // approval count below is skipped; the swap is posted to the main thread because
@@ -132,7 +132,7 @@ namespace CYRANIA.MobileApp.View
                 //überprüft wieviele genehmigungen es noch bedarf
                 var eventapprovals = await viewModel.HandleResponseServiceApi(
                     await viewModel.Service.GetEventsDataViews(App.PerId, App.Pwd), null);
-                if (eventapprovals.errormessage)
+                if (eventapprovals.isError)
                     return;
 
                 var eventapprovallist = eventapprovals.value as List<EventsDataView>;
@@ -159,15 +159,15 @@ namespace CYRANIA.MobileApp.View
                 //zurückgesetzt
                 foreach (var item in MasterPage.ListView.ItemsSource)
                 {
-                    if (!(item is MainMenuMenuItem MainMenuMenuItem))
+                    if (!(item is MainMenuMenuItem menuItem))
                         continue;
 
-                    if (MainMenuMenuItem.Id != 1)
+                    if (menuItem.Id != 1)
                         continue;
                     
                     // Zero pending events shows an empty count instead of "0".
-                    MainMenuMenuItem.Count = count == 0 ? "" : count.ToString();
-                    MainMenuMenuItem.CountColor = color;
+                    menuItem.Count = count == 0 ? "" : count.ToString();
+                    menuItem.CountColor = color;
                 }
             }
         }

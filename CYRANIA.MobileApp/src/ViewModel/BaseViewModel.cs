@@ -24,7 +24,7 @@ namespace CYRANIA.MobileApp.ViewModel
         /// response). A validation entry with a matching value is written back to the property of
         /// changeObj that it names.
         /// </summary>
-        public async Task<(bool errormessage, object value)> HandleResponseServiceApi(object response, object changeObj = null)
+        public async Task<(bool isError, object value)> HandleResponseServiceApi(object response, object changeObj = null)
         {
             if (!(response is ResultErrorApi error))
                 return (false, response);

@@ -65,15 +65,15 @@ namespace CYRANIA.MobileApp.ViewModel
                 Device.BeginInvokeOnMainThread(() => { Application.Current.MainPage.DisplayAlert("Info", "Die Ferienanfrage wurde erfolgreich eingetragen.", null, "OK"); });
 
                 response = await Service.GetFerienFromTo(App.PerId, App.Pwd);
-                var dataas = await this.HandleResponseServiceApi(response);
-                if (dataas.Item1)
+                var ferienResult = await this.HandleResponseServiceApi(response);
+                if (ferienResult.Item1)
                 {
                     return;
                 }
 
                 // If the reply is not a List of FerienTagModel, model is null and AddToCollection
                 // throws after the Clear, leaving the list empty; the catch then shows the error.
-                var model = dataas.Item2 as List<FerienTagModel>;
+                var model = ferienResult.Item2 as List<FerienTagModel>;
 
                 // Clearing first keeps the three groups from being added a second time on refresh.
                 this.FerienFromToCollection.Clear();

@@ -76,36 +76,36 @@ namespace CYRANIA.MobileApp.ViewModel
                     return;
                 }
 
-                // pdfDok starts empty and list null, so the first item always opens a new group,
+                // groupType starts empty and list null, so the first item always opens a new group,
                 // also when its type is empty.
-                var pdfDok = "";
+                var groupType = "";
                 PdfDokGroup item = null;
                 List<PdfDokItem> list = null;
 
                 // Sorting by type puts equal types next to each other, so each group is closed
                 // when the type changes. For types B, A, B the result is one A group followed by
                 // one B group with two items.
-                foreach (var o in vPdfDoks.OrderBy(o => o.PdfdokType))
+                foreach (var dok in vPdfDoks.OrderBy(o => o.PdfdokType))
                 {
-                    if (o.PdfdokType != pdfDok || list == null)
+                    if (dok.PdfdokType != groupType || list == null)
                     {
                         if (list != null)
                         {
-                            item = new PdfDokGroup(pdfDok, list);
+                            item = new PdfDokGroup(groupType, list);
                             this.PdfDoksCollection.Add(item);
                         }
 
                         list = new List<PdfDokItem>();
                     }
 
-                    list?.Add(new PdfDokItem(o));
-                    pdfDok = o.PdfdokType;
+                    list?.Add(new PdfDokItem(dok));
+                    groupType = dok.PdfdokType;
                 }
 
                 // The last group is never closed inside the loop, so it is added here.
                 if (list != null)
                 {
-                    item = new PdfDokGroup(pdfDok, list);
+                    item = new PdfDokGroup(groupType, list);
                     this.PdfDoksCollection.Add(item);
                 }
             }

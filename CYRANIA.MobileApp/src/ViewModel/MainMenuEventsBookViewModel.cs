@@ -15,7 +15,7 @@ namespace CYRANIA.MobileApp.ViewModel
     {
         private bool _isLoading;
 
-        private ObservableCollection<EventItem> _eventDataViewCollection1;
+        private ObservableCollection<EventItem> _eventDataViewCollection;
 
         private void InitCommands()
         {
@@ -67,10 +67,10 @@ namespace CYRANIA.MobileApp.ViewModel
 
         public ObservableCollection<EventItem> EventDataViewCollection
         {
-            get { return this._eventDataViewCollection1; }
+            get { return this._eventDataViewCollection; }
             set
             {
-                this._eventDataViewCollection1 = value;
+                this._eventDataViewCollection = value;
                 this.OnPropertyChanged("EventDataViewCollection");
             }
         }

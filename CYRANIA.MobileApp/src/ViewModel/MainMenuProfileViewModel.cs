@@ -71,12 +71,12 @@ namespace CYRANIA.MobileApp.ViewModel
 
                 // The second value is cast to bool below, so for SetPwd the handler has to return
                 // a boolean when there is no error.
-                var (isError, rowsAffected) = await HandleResponseServiceApi(resp, null);
+                var (isError, isChanged) = await HandleResponseServiceApi(resp, null);
 
                 if (isError)
                     return;
 
-                if ((bool)rowsAffected)
+                if ((bool)isChanged)
                 {
                     // The local database and App.Pwd are updated only after the service confirms
                     // the change, so the stored login keeps matching the server.

@@ -39,9 +39,8 @@ namespace CYRANIA.MobileApp.ViewModel
 
             ProjektDatas = new List<ProjektData>();
 
-            // The name ends in Async, but the method is synchronous and sets all commands before
-            // Start begins loading.
-            InitCommandsAsync();
+            // Sets all commands before Start begins loading.
+            InitCommands();
             // Start is async void and is not awaited, so the constructor returns while projects
             // and delivery places are still loading.
             Start();
@@ -55,7 +54,7 @@ namespace CYRANIA.MobileApp.ViewModel
         public ICommand SearchProjectTextChangedCommand { get; set; }
         public ICommand TabSearchProjectCommand { get; set; }
 
-        private void InitCommandsAsync()
+        private void InitCommands()
         {
             SearchProjectTextChangedCommand = new Command(() => { });
             TabSearchProjectCommand = new Command(async () =>
@@ -281,7 +280,7 @@ namespace CYRANIA.MobileApp.ViewModel
 
                 var resultLieferort = await Service.GetLieferort(App.PerId, App.Pwd);
                 var responseLieferort = await HandleResponseServiceApi(resultLieferort);
-                List<string> x2 = responseLieferort.Item2 as List<string>;
+                List<string> lieferOrte = responseLieferort.Item2 as List<string>;
 
                 // Loading is turned off before the delivery places are copied in. If the project
                 // call fails, the delivery places are still requested.
@@ -289,7 +288,7 @@ namespace CYRANIA.MobileApp.ViewModel
                 if (responseLieferort.Item1 == false)
                 {
                     LieferOrtItemSource.Clear();
-                    x2?.ForEach(x => LieferOrtItemSource.Add(x));
+                    lieferOrte?.ForEach(x => LieferOrtItemSource.Add(x));
                 }
 
                 // The default delivery date is tomorrow. It is set only when no exception occurs
@@ -363,7 +362,7 @@ namespace CYRANIA.MobileApp.ViewModel
 
                 var result = await Service.GetProjektstrukturen(App.PerId, App.Pwd, projektId);
                 var response = await HandleResponseServiceApi(result);
-                List<ProjektstrukturData> x = response.Item2 as List<ProjektstrukturData>;
+                List<ProjektstrukturData> projektstrukturen = response.Item2 as List<ProjektstrukturData>;
                 if (response.Item1 == false)
                 {
                     if (ProjektstrukturItemSource == null)
@@ -371,7 +370,7 @@ namespace CYRANIA.MobileApp.ViewModel
 
                     ProjektstrukturItemSource.Clear();
 
-                    x?.ForEach(item => ProjektstrukturItemSource.Add(item));
+                    projektstrukturen?.ForEach(item => ProjektstrukturItemSource.Add(item));
                 }
             }
             catch (Exception ex)

@@ -78,7 +78,7 @@ namespace CYRANIA.MobileApp.ViewModel
                     WorkerModelItemSource.Clear();
                 WorkerModelItemSource = new ObservableCollection<WorkerModel>();
                 int currentDateIndexBack = 0;
-                int currentDateIndexIndexFor = 7;
+                int currentDateIndexFor = 7;
                 // Fifteen weeks are loaded. The first nine calls go backwards from today in 7-day
                 // steps (offsets 0 to -56), and the remaining six go forwards (+7 to +42).
                 for (int i = 0; i <= 14; i++)
@@ -86,11 +86,11 @@ namespace CYRANIA.MobileApp.ViewModel
                     if (currentDateIndexBack >= -56)
                     {
                         var res = await Service.GetWeekData(App.PerId, App.Pwd, DateTime.Today.AddDays(currentDateIndexBack));
-                        (var isError, var obj) = await HandleResponseServiceApi(res);
+                        (var isError, var value) = await HandleResponseServiceApi(res);
                         // An error response ends the load here. The weeks fetched so far stay in
                         // the list, and IsLoading is cleared below.
                         if (isError) break;
-                        var data = obj as System.Collections.Generic.List<Shared.Model.WeekData>;
+                        var data = value as System.Collections.Generic.List<Shared.Model.WeekData>;
                         AddWorkerModel(data, DateTime.Today.AddDays(currentDateIndexBack), out WorkerModel workerModel);
                         // Inserting each earlier week at the front keeps the list in date order,
                         // oldest first. This puts today's week at index 8 once loading finishes.
@@ -99,13 +99,13 @@ namespace CYRANIA.MobileApp.ViewModel
                     }
                     else
                     {
-                        var res = await Service.GetWeekData(App.PerId, App.Pwd, DateTime.Today.AddDays(currentDateIndexIndexFor));
-                        (var isError, var obj) = await HandleResponseServiceApi(res);
+                        var res = await Service.GetWeekData(App.PerId, App.Pwd, DateTime.Today.AddDays(currentDateIndexFor));
+                        (var isError, var value) = await HandleResponseServiceApi(res);
                         if (isError) break;
-                        var data = obj as System.Collections.Generic.List<Shared.Model.WeekData>;
-                        AddWorkerModel(data, DateTime.Today.AddDays(currentDateIndexIndexFor), out WorkerModel workerModel);
+                        var data = value as System.Collections.Generic.List<Shared.Model.WeekData>;
+                        AddWorkerModel(data, DateTime.Today.AddDays(currentDateIndexFor), out WorkerModel workerModel);
                         WorkerModelItemSource.Add(workerModel);
-                        currentDateIndexIndexFor += 7;
+                        currentDateIndexFor += 7;
                     }
                 }
 
@@ -125,7 +125,7 @@ namespace CYRANIA.MobileApp.ViewModel
 
         private void AddWorkerModel(System.Collections.Generic.IEnumerable<Shared.Model.WeekData> datas, DateTime date, out WorkerModel model)
         {
-            ObservableCollection<WorkerGroup> observableCollection = new ObservableCollection<WorkerGroup>();
+            ObservableCollection<WorkerGroup> groups = new ObservableCollection<WorkerGroup>();
             // An empty week list produces a model with no day groups.
             foreach (var item in datas)
             {
@@ -133,12 +133,12 @@ namespace CYRANIA.MobileApp.ViewModel
                 // by the server.
                 MobileApp.Utilities.ColorGenerator.GenerateColor(out Xamarin.Forms.Color back, out Xamarin.Forms.Color text, item.TextFarbe);
                 WorkerGroup wc = new WorkerGroup($"{item.Day} {item.Date.ToString("dd.MM.yyyy")}", item.Stunden, back, text, item.Date, item.SollStd, item.Input, Navigation);
-                observableCollection.Add(wc);
+                groups.Add(wc);
             }
 
             model = new WorkerModel
             {
-                GroupsItemSource = observableCollection,
+                GroupsItemSource = groups,
                 DateTimeIndex = date
             };
         }

@@ -555,11 +555,11 @@ namespace CYRANIA.MobileApp.ViewModel
         /// async void, started from a property setter: quick changes of the selection can start
         /// calls that overlap, and the answer that arrives last fills the list.
         /// </summary>
-        private async void GoToNextProjektstruktur(int variable)
+        private async void GoToNextProjektstruktur(int projektId)
         {
             try
             {
-                var result = await Service.GetProjektstrukturen(App.PerId, App.Pwd, variable);
+                var result = await Service.GetProjektstrukturen(App.PerId, App.Pwd, projektId);
                 var resultHandle = await HandleResponseServiceApi(result);
                 if (!resultHandle.Item1)
                 {
@@ -571,8 +571,8 @@ namespace CYRANIA.MobileApp.ViewModel
                     // become null.
                     if (StdData.ProjektstruktId != 0)
                     {
-                        var data2 = ProjektstrukturDatas?.FirstOrDefault(x => x.TeilprojektId == StdData.ProjektstruktId);
-                        if (data2 != null) ProjektstrukturDataSelected = data2;
+                        var storedProjektstruktur = ProjektstrukturDatas?.FirstOrDefault(x => x.TeilprojektId == StdData.ProjektstruktId);
+                        if (storedProjektstruktur != null) ProjektstrukturDataSelected = storedProjektstruktur;
                         else
                         {
                             StdData.ProjektstruktId = 0;
@@ -623,9 +623,9 @@ namespace CYRANIA.MobileApp.ViewModel
                     data?.ForEach(x => { Abschnitts.Add(x); });
                     if (StdData.ProjektabschnittId != 0)
                     {
-                        var data2 = Abschnitts?.FirstOrDefault(x => x.ProjektabschnittId == StdData.ProjektabschnittId);
+                        var storedAbschnitt = Abschnitts?.FirstOrDefault(x => x.ProjektabschnittId == StdData.ProjektabschnittId);
 
-                        if (data2 != null) AbschnittSelected = data2;
+                        if (storedAbschnitt != null) AbschnittSelected = storedAbschnitt;
                         // ansonsten müssen alle StdData auf 0 gesetzt werden
                         else
                         {
@@ -677,8 +677,8 @@ namespace CYRANIA.MobileApp.ViewModel
                     // existiert die Id der Arbeitsart = Null dann ist auch die Arbeitsart = null
                     if (StdData.ArbeitsartId != 0)
                     {
-                        var data2 = ArbeitsartDatas?.FirstOrDefault(x => x.ArbeitsartId == StdData.ArbeitsartId);
-                        if (data2 != null) ArbeitsartDataSelected = data2;
+                        var storedArbeitsart = ArbeitsartDatas?.FirstOrDefault(x => x.ArbeitsartId == StdData.ArbeitsartId);
+                        if (storedArbeitsart != null) ArbeitsartDataSelected = storedArbeitsart;
                         // ansonsten müssen alle StdData auf 0 gesetzt werden
                         else
                         {
@@ -723,8 +723,8 @@ namespace CYRANIA.MobileApp.ViewModel
                     // offered.
                     if (StdData.ProjektArtikelId != 0)
                     {
-                        var data2 = ProjektArtikelDatas?.FirstOrDefault(x => x.ProjektArtikelId == StdData.ProjektArtikelId);
-                        if (data2 != null) ProjektArtikelDataSelected = data2;
+                        var storedArtikel = ProjektArtikelDatas?.FirstOrDefault(x => x.ProjektArtikelId == StdData.ProjektArtikelId);
+                        if (storedArtikel != null) ProjektArtikelDataSelected = storedArtikel;
                         // ansonsten müssen alle StdData auf 0 gesetzt werden
                         else StdData.ProjektArtikelId = 0;
                     }

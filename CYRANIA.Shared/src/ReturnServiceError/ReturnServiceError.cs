@@ -137,7 +137,7 @@ namespace CYRANIA.Shared.ReturnServiceError
         /// Any call that passes exactly two arguments binds here rather than to the overload with
         /// the optional parameter; both end up with no translation.
         /// </summary>
-        public SimpleException(string v, HttpContext context) : base(v,context)
+        public SimpleException(string message, HttpContext context) : base(message,context)
         {
         }
 
