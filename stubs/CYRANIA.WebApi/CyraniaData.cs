@@ -243,7 +243,7 @@ namespace CYRANIA.WebApi
             foreach (var seed in data.File.Events)
             {
                 data.EventDates[seed.EventId] = today.AddDays(seed.DateDay);
-                data.EventDeadlines[seed.EventId] = seed.DeadlineDay.HasValue ? today.AddDays(seed.DeadlineDay.Value) : (DateTime?)null;
+                data.EventDeadlines[seed.EventId] = seed.DeadlineDay.HasValue ? today.AddDays(seed.DeadlineDay.Value) : null;
             }
 
             var pdfFiles = data.File.Events.SelectMany(e => new[] { e.Pdf, e.PdfAdditive })

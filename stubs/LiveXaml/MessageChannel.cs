@@ -13,8 +13,7 @@ namespace __livexaml
 
         public void Feed(byte[] buffer, int count)
         {
-            var json = Encoding.UTF8.GetString(buffer, 0, count);
-            var messages = JsonConvert.DeserializeObject<List<Message>>(json);
+            var messages = JsonConvert.DeserializeObject<List<Message>>(Encoding.UTF8.GetString(buffer, 0, count));
             if (messages == null)
             {
                 return;

@@ -190,8 +190,8 @@ namespace CYRANIA.MobileApp.Tests
                 Assert.Equal(new[] { 210, 211 }, subprojects);
                 await session.OnMain(() =>
                 {
-                    ((Picker)page.FindByName("Picker1")).SelectedIndex = 1;
-                    ((Picker)page.FindByName("Picker2")).SelectedItem = "Werkhof";
+                    page.FindByName<Picker>("Picker1").SelectedIndex = 1;
+                    page.FindByName<Picker>("Picker2").SelectedItem = "Werkhof";
                     page.Content.Descendants().OfType<TimePicker>().Single().Time = new TimeSpan(14, 30, 0);
                 });
 

@@ -85,7 +85,7 @@ namespace CYRANIA.MobileApp.Tests
                 data.File.Visibility.Single(v => v.Name == "show_mittagessen").IsVisible = false;
                 // A recent day with 8 hours saved: 2 more are allowed, and 10 lie over the band.
                 date = data.Bookings.Where(b => b.PerId == PerId && b.Datum < DateTime.Today).GroupBy(b => b.Datum)
-                    .Where(g => g.All(b => !b.Freigabe && b.AbsenzFreigabe == 0) && g.Sum(b => b.AnzahlStd) == 8).Max(g => g.Key);
+                    .Where(g => g.All(b => !b.Freigabe && b.AbsenzFreigabe == (byte)FreigabeStatus.NichtErforderlich) && g.Sum(b => b.AnzahlStd) == 8).Max(g => g.Key);
             }
             var (_, model) = await OpenOverviewAsync(session);
             var day = await session.OnMain(() => Group(model, date));
@@ -346,7 +346,7 @@ namespace CYRANIA.MobileApp.Tests
 
         private static IEnumerable<Element> Descendants(Element element)
         {
-            return new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
+            return new[] { element }.Concat(element.LogicalChildren.SelectMany(Descendants));
         }
 
         /// <summary>

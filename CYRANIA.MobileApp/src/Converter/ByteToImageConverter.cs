@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using CYRANIA.Shared.Model;
 using Xamarin.Forms;
 
 namespace CYRANIA.MobileApp.Converter
@@ -18,17 +19,17 @@ namespace CYRANIA.MobileApp.Converter
                 if (value is byte)
                 {
                     byte status = (byte)value;
-                    // Codes 0 and 2 show no image, 1 and 3 show a hand image, and every other
-                    // value shows the not-found image.
+                    // NichtErforderlich and NichtErteilt show no image, Erteilt and Verweigert show
+                    // a hand image, and every other value shows the not-found image.
                     switch (status)
                     {
-                        case 0:
+                        case (byte)FreigabeStatus.NichtErforderlich:
                             return null;
-                        case 1:
+                        case (byte)FreigabeStatus.Erteilt:
                             return ImageSource.FromFile("okhand48.png");
-                        case 3:
+                        case (byte)FreigabeStatus.Verweigert:
                             return ImageSource.FromFile("disclaimerhand48.png");
-                        case 2:
+                        case (byte)FreigabeStatus.NichtErteilt:
                             return null;
                         default:
                             return ImageSource.FromFile("notfoundimage.png");

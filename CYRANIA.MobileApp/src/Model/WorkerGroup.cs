@@ -508,10 +508,8 @@ namespace CYRANIA.MobileApp.Model
         #region HandlerMessenger
         void Command_Clicked(object sender, EventArgs e)
         {
-            var boundObj = (sender as View.WorkerItemDetail);
-
             // Den WorkerItemDetailContext heranholen
-            var vm = boundObj?.BindingContext as WorkerItemDetailViewModel;
+            var vm = (sender as View.WorkerItemDetail)?.BindingContext as WorkerItemDetailViewModel;
             // Uses the same guard and entry building as the Disappearing handler in the
             // constructor.
             if (vm == null) return;

@@ -16,9 +16,7 @@ namespace CYRANIA.MobileApp.Utilities
             }
             // The Uri is the bare file name, so whatever renders CustomWebView must resolve it
             // against local storage.
-            CustomWebView webview = new CustomWebView { Uri = "tempfile.pdf" };
-
-            return webview;
+            return new CustomWebView { Uri = "tempfile.pdf" };
         }
     }
 }

@@ -142,8 +142,8 @@ namespace CYRANIA.MobileApp.ViewModel
 
                     // The invariant culture keeps the decimal point independent of the device
                     // locale, so 12.5 shows as "12.5" and not "12,5".
-                    this.Gleitarbeitszeit = (saldo.glaz).ToString(CultureInfo.InvariantCulture);
-                    this.FerienSaldo = (saldo.ferien).ToString(CultureInfo.InvariantCulture);
+                    this.Gleitarbeitszeit = saldo.glaz.ToString(CultureInfo.InvariantCulture);
+                    this.FerienSaldo = saldo.ferien.ToString(CultureInfo.InvariantCulture);
                 }
 
                 response = await Service.GetFerienFromTo(App.PerId, App.Pwd);

@@ -174,12 +174,12 @@ namespace CYRANIA.MobileApp.ViewModel
 
             if (Connectivity.NetworkAccess != NetworkAccess.Internet)
             {
+                // Without internet the app only shows the offline state; the load starts later
+                // from the connectivity handler or from a retry.
                 this.IsNoConnection = true;
             }
             else
             {
-                // Without internet the app only shows the offline state; the load starts later
-                // from the connectivity handler or from a retry.
                 this.StartAppAsync(model);
             }
         }

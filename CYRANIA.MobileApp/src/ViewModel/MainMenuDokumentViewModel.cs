@@ -79,7 +79,6 @@ namespace CYRANIA.MobileApp.ViewModel
                 // groupType starts empty and list null, so the first item always opens a new group,
                 // also when its type is empty.
                 var groupType = "";
-                PdfDokGroup item = null;
                 List<PdfDokItem> list = null;
 
                 // Sorting by type puts equal types next to each other, so each group is closed
@@ -91,8 +90,7 @@ namespace CYRANIA.MobileApp.ViewModel
                     {
                         if (list != null)
                         {
-                            item = new PdfDokGroup(groupType, list);
-                            this.PdfDoksCollection.Add(item);
+                            this.PdfDoksCollection.Add(new PdfDokGroup(groupType, list));
                         }
 
                         list = new List<PdfDokItem>();
@@ -105,8 +103,7 @@ namespace CYRANIA.MobileApp.ViewModel
                 // The last group is never closed inside the loop, so it is added here.
                 if (list != null)
                 {
-                    item = new PdfDokGroup(groupType, list);
-                    this.PdfDoksCollection.Add(item);
+                    this.PdfDoksCollection.Add(new PdfDokGroup(groupType, list));
                 }
             }
             catch (Exception ex)

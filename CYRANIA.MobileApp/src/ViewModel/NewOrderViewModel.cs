@@ -201,8 +201,7 @@ namespace CYRANIA.MobileApp.ViewModel
                 
                 if (!CrossMedia.Current.IsTakePhotoSupported || !CrossMedia.Current.IsCameraAvailable)
                 {
-                    string text = ":( keine Kamera verfügbar";
-                    await Application.Current.MainPage.DisplayAlert("Camera", text, "OK");
+                    await Application.Current.MainPage.DisplayAlert("Camera", ":( keine Kamera verfügbar", "OK");
                     IsLoading = false;
                     return;
                 }

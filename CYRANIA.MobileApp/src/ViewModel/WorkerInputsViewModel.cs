@@ -132,8 +132,7 @@ namespace CYRANIA.MobileApp.ViewModel
                 // Each day's background and text colours are derived from the TextFarbe value sent
                 // by the server.
                 MobileApp.Utilities.ColorGenerator.GenerateColor(out Xamarin.Forms.Color back, out Xamarin.Forms.Color text, item.TextFarbe);
-                WorkerGroup wc = new WorkerGroup($"{item.Day} {item.Date.ToString("dd.MM.yyyy")}", item.Stunden, back, text, item.Date, item.SollStd, item.Input, Navigation);
-                groups.Add(wc);
+                groups.Add(new WorkerGroup($"{item.Day} {item.Date.ToString("dd.MM.yyyy")}", item.Stunden, back, text, item.Date, item.SollStd, item.Input, Navigation));
             }
 
             model = new WorkerModel

@@ -186,7 +186,7 @@ namespace CYRANIA.MobileApp.ViewModel
         private void PassViewModel_WantedProjectItem(object sender, EventArgs e)
         {
             // hier führe ich den ausgewählten Projekt zurück in das ProjektSelectedItem damit er abgeschickt wird.
-            ProjectItemEventArgs eventObject = (ProjectItemEventArgs) (object) e;
+            ProjectItemEventArgs eventObject = (ProjectItemEventArgs)e;
             ProjekteSelectedItem = ProjektDatas.First(x => x.ProjektId == eventObject.ProjectId);
 
         }
@@ -475,8 +475,7 @@ namespace CYRANIA.MobileApp.ViewModel
                 OnPropertyChanged("ProjekteSelectedItem");
                 // wenn man auswählt wird die Auswahl zurrückgesetzt...
                 if (value == null) return;
-                var variable = value.ProjektId;
-                GoToNextProjektstruktur(variable);
+                GoToNextProjektstruktur(value.ProjektId);
 
             }
         }

@@ -210,7 +210,7 @@ namespace __livexaml
 		{
 			IPEndPoint endPoint = (IPEndPoint)remote;
 			var data = base.EndReceive(result, ref endPoint);
-			remote = (object)endPoint;
+			remote = endPoint;
 			return data;
 		}
 	}
