@@ -9,7 +9,7 @@ using Xunit;
 namespace CYRANIA.MobileApp.Tests
 {
     /// <summary>
-    /// Job 13: the account page (password change, log off) from the menu's "Konto verwalten".
+    /// The account page (password change, log off) from the menu's "Konto verwalten".
     /// </summary>
     public class AccountTests
     {

@@ -18,7 +18,7 @@ using Color = Xamarin.Forms.Color;
 namespace CYRANIA.MobileApp.Tests
 {
     /// <summary>
-    /// Jobs 9 to 12: events, documents, holidays and the new order (Rüstliste), each opened from
+    /// Events, documents, holidays and the new order (Rüstliste), each opened from
     /// the main menu after the login, against the web API stand-in.
     /// </summary>
     public class EventsDocumentsHolidaysAndOrderTests

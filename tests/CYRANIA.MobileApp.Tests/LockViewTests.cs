@@ -10,7 +10,7 @@ using Xunit;
 namespace CYRANIA.MobileApp.Tests
 {
     /// <summary>
-    /// Job 14: LockView when the hours check turns critical (at automatic login, see StartTests).
+    /// LockView when the hours check turns critical (at automatic login, see StartTests).
     /// </summary>
     public class LockViewTests
     {

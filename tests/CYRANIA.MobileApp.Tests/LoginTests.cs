@@ -10,7 +10,7 @@ using Xunit;
 namespace CYRANIA.MobileApp.Tests
 {
     /// <summary>
-    /// Job 2: the Login page and its view model.
+    /// The Login page and its view model.
     /// </summary>
     public class LoginTests
     {

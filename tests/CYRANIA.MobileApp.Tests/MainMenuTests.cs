@@ -12,7 +12,7 @@ using Xunit;
 namespace CYRANIA.MobileApp.Tests
 {
     /// <summary>
-    /// Job 3: the main menu, its side menu (MainMenuMaster) and the entries' pages.
+    /// The main menu, its side menu (MainMenuMaster) and the entries' pages.
     /// </summary>
     public class MainMenuTests
     {

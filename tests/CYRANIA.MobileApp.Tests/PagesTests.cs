@@ -11,7 +11,7 @@ using Xunit;
 namespace CYRANIA.MobileApp.Tests
 {
     /// <summary>
-    /// Jobs 15 and 16: the pages no menu entry names open, and LiveXAML applies XAML to a live page.
+    /// The pages no menu entry names open, and LiveXAML applies XAML to a live page.
     /// </summary>
     public class PagesTests
     {

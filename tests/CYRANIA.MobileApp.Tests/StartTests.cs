@@ -9,7 +9,7 @@ using Xunit;
 namespace CYRANIA.MobileApp.Tests
 {
     /// <summary>
-    /// Job 1: the start, from LoadingPage to the page ProfileLoginHelper chooses.
+    /// The start, from LoadingPage to the page ProfileLoginHelper chooses.
     /// </summary>
     public class StartTests
     {

@@ -16,7 +16,7 @@ using Xunit;
 namespace CYRANIA.MobileApp.Tests
 {
     /// <summary>
-    /// Jobs 4 to 8: the hours overview, new, edited and deleted bookings and the project search
+    /// The hours overview, new, edited and deleted bookings and the project search
     /// popup, from the login of mmuster (the overview is the first Detail).
     /// </summary>
     public class WorkerInputsTests
